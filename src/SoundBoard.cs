@@ -38,4 +38,9 @@ public class SoundBoard : MonoBehaviour
     {
         source.PlayOneShot(this.looseSound);
     }
+
+    public void LoadScene(string scene)
+    {
+        SceneManager.LoadScene(scene);
+    }
 }
