@@ -131,7 +131,7 @@ public class VidaPromesa : MonoBehaviour
         if (timeRound == 10 && soundSwitch)
         {
             timerText.color = Color.red;
-            gameObject.GetComponent<AudioSource>().PlayOneShot(beep, 0.7f);
+            gameObject.GetComponent<AudioSource>().PlayOneShot(tictac, 0.7f);
             soundSwitch = false;
         }
         if (timeRound == 5)
