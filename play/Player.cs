@@ -27,11 +27,7 @@ public static class Player
             Console.Error.WriteLine("error: " + e.Message);
             return 2;
         }
-        string line;
-        while (SceneManager.requestedScene == null && (line = Console.In.ReadLine()) != null)
-        {
-            Handle(line);
-        }
+        Run(Console.In);
         PlayerPrefs.Save();
         return PlayerLoop.errors > 0 ? 1 : 0;
     }
@@ -86,6 +82,16 @@ public static class Player
         PlayerLoop.Begin();
     }
 
+    // The typed lines, one by one, until they run out or the scripts load another scene.
+    public static void Run(TextReader lines)
+    {
+        string line;
+        while (SceneManager.requestedScene == null && (line = lines.ReadLine()) != null)
+        {
+            Handle(line);
+        }
+    }
+
     // One typed line, then one frame: wait <seconds> | pick <object> <index> [<caption>] |
     // <object> <method> [<argument>].
     public static void Handle(string line)
@@ -95,7 +101,7 @@ public static class Player
         {
             PlayerLoop.Error("cannot read the line " + line);
         }
-        else if (words.Length > 0 && words[0] == "wait")
+        else if (words.Length > 1 && words[0] == "wait")
         {
             float seconds = float.Parse(words[1], CultureInfo.InvariantCulture);
             for (float waited = 0; waited < seconds && SceneManager.requestedScene == null; waited += FrameTime)
@@ -103,13 +109,14 @@ public static class Player
                 PlayerLoop.Frame(FrameTime);
             }
         }
-        else if (words.Length > 0)
+        else if (words.Length > 1)
         {
             bool pick = words[0] == "pick";
-            GameObject target = GameObject.Find(words[pick ? 1 : 0]);
+            string name = words[pick ? 1 : 0];
+            GameObject target = GameObject.Find(name);
             if (target == null)
             {
-                PlayerLoop.Error("no active object named " + words[pick ? 1 : 0]);
+                PlayerLoop.Error("no active object named " + name);
             }
             else if (pick)
             {

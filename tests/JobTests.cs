@@ -23,10 +23,7 @@ public class JobTests
         output = new StringWriter();
         Player.Start(scene.Split(' '), output, prefs);
         File.Delete(prefs);
-        foreach (string line in lines.TakeWhile(_ => SceneManager.requestedScene == null))
-        {
-            Player.Handle(line);
-        }
+        Player.Run(new StringReader(string.Join("\n", lines)));
         return Shown();
     }
 

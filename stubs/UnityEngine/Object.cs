@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -61,14 +60,7 @@ namespace UnityEngine
             bool received = false;
             foreach (var script in components.OfType<MonoBehaviour>().ToList())
             {
-                MethodInfo method = script.GetType().GetMethod(methodName, PlayerLoop.Members, null,
-                    arguments.Select(argument => argument.GetType()).ToArray(), null);
-                if (method == null)
-                {
-                    continue;
-                }
-                received = true;
-                PlayerLoop.Invoke(method, script, arguments);
+                received |= PlayerLoop.Call(script, methodName, arguments);
             }
             if (!received)
             {

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's player loop, which play/ drives: it starts a scene, runs its
 // frames and resumes coroutines, and shows what a player would see and hear as lines of text.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +12,7 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        internal const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly List<(IEnumerator routine, double resumeAt)> waiting = new List<(IEnumerator, double)>();
         private static double now;
@@ -68,25 +67,25 @@ namespace UnityEngine
                 .SelectMany(found => found.Components.OfType<MonoBehaviour>()).ToList();
             foreach (var script in scripts)
             {
-                MethodInfo method = script.GetType().GetMethod(methodName, Members, null, Type.EmptyTypes, null);
-                if (method != null)
-                {
-                    Invoke(method, script, new object[0]);
-                }
+                Call(script, methodName, new object[0]);
             }
         }
 
-        // A fault in a script surfaces as itself, not wrapped by reflection.
-        internal static void Invoke(MethodInfo method, object script, object[] arguments)
+        // Calls the script's method of that name that takes these arguments, if it has one, and
+        // tells whether it had. A fault in the script surfaces as itself, not wrapped by reflection.
+        internal static bool Call(MonoBehaviour script, string methodName, object[] arguments)
         {
+            MethodInfo method = script.GetType().GetMethod(methodName, Members, null,
+                arguments.Select(argument => argument.GetType()).ToArray(), null);
             try
             {
-                method.Invoke(script, arguments);
+                method?.Invoke(script, arguments);
             }
             catch (TargetInvocationException e)
             {
                 ExceptionDispatchInfo.Capture(e.InnerException).Throw();
             }
+            return method != null;
         }
 
         internal static void Show(string line) => output.WriteLine(line);
