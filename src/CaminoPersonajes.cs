@@ -179,10 +179,13 @@ public class CaminoPersonajes : MonoBehaviour {
 	//Event when user presses sex humanity answer button
 	public void CheckSex()
 	{
-		// Moves the hint chain past the first button whether or not it was used, without adding to
-		// helpPressCount.
-		helpButton1.SetActive (false);
-		helpButton2.SetActive (true);
+		// Moves the hint chain past the first button if it was not used, without adding to
+		// helpPressCount; a chain already past it stays where it is.
+		if (helpButton1.activeSelf)
+		{
+			helpButton1.SetActive (false);
+			helpButton2.SetActive (true);
+		}
 
 		int sexDropdownValue = dropDownSex.GetComponentInChildren<Dropdown> ().value;
 
@@ -216,8 +219,11 @@ public class CaminoPersonajes : MonoBehaviour {
 	//Event after checked for sex triggered
 	public void CheckName()
 	{
-		helpButton2.SetActive (false);
-		helpButton3.SetActive (true);
+		if (helpButton2.activeSelf)
+		{
+			helpButton2.SetActive (false);
+			helpButton3.SetActive (true);
+		}
 		// Freezes the countdown so Update cannot also call TimeUp after the name is submitted.
 		timeSwitch = false;
 		//Get current value
