@@ -32,7 +32,7 @@ public class CaminoRandomizer : MonoBehaviour {
 		string currentPlayerName = PlayerPrefs.GetString (user + "Name");
 		int score = PlayerPrefs.GetInt (user + "CurrentScore");
 
-		userText.text = string.Empty + currentPlayerName;
+		userText.text = currentPlayerName;
 		scoreText.text = "SCORE " + score.ToString () + "/20";
 	}
 
@@ -87,7 +87,7 @@ public class CaminoRandomizer : MonoBehaviour {
 	}
 
 	//Wait for animation and then start game
-	IEnumerator Wait(int Type) {
+	IEnumerator Wait(int questionType) {
 		yield return new WaitForSeconds (4);
 		//if type is again
 		if (type.Equals("again")) {
@@ -95,12 +95,12 @@ public class CaminoRandomizer : MonoBehaviour {
 			gameObject.SendMessage ("LoadScene", "CaminoWheel");
 		} else
 		{
-			SelectRandomLevel (Type);
+			SelectRandomLevel (questionType);
 		}
 	}
 
 	//Select a random level based on type
-	public void SelectRandomLevel(int Type)
+	public void SelectRandomLevel(int questionType)
 	{
 		// Integer Random.Range excludes the upper bound. With numberofLevels 5 this gives 1 to 5
 		// and loads, for example, "CaminoPersonajes3".

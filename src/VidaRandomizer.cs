@@ -25,7 +25,7 @@ public class VidaRandomizer : MonoBehaviour
         string user = PlayerPrefs.GetString("currentUser");
         string userName = PlayerPrefs.GetString(user + "Name");
         int score = PlayerPrefs.GetInt(user + "CurrentScore");
-        userText.text = string.Empty + userName;
+        userText.text = userName;
         // Read once on load; the score shown here does not refresh while the scene is open.
         scoreText.text = "SCORE " + score.ToString() + "/20";
 
@@ -83,7 +83,7 @@ public class VidaRandomizer : MonoBehaviour
         StartCoroutine(Wait(questionType));
     }
 
-    IEnumerator Wait(int Type)
+    IEnumerator Wait(int questionType)
     {
         // Waits 4 seconds so the outcome animation can play before the scene changes.
         yield return new WaitForSeconds(4);
@@ -94,17 +94,15 @@ public class VidaRandomizer : MonoBehaviour
         }
         else
         {
-            SelectRandomLevel(Type);
+            SelectRandomLevel(questionType);
         }
     }
 
-    public void SelectRandomLevel(int Type)
+    public void SelectRandomLevel(int questionType)
     {
-        int level;
-
         // The int Random.Range excludes its upper bound, so this gives 1..numberofLevels. With 5
         // levels, "VidaPromesa" might become "VidaPromesa3"; scenes must be named that way.
-        level = Random.Range(1, numberofLevels+1);
+        int level = Random.Range(1, numberofLevels+1);
 
         gameObject.SendMessage("LoadScene", type + level);
     }
