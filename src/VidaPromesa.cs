@@ -180,46 +180,46 @@ public class VidaPromesa : MonoBehaviour
     public void Button1Press()
     {
         answer = 1;
-        buttonOP1.gameObject.GetComponent<Image>().sprite = downSprite;
+        buttonOP1.GetComponent<Image>().sprite = downSprite;
         texts1.transform.position = pressedPosition1.transform.position;
 
-        buttonOP2.gameObject.GetComponent<Image>().sprite = upSprite;
+        buttonOP2.GetComponent<Image>().sprite = upSprite;
         texts2.transform.position = unpressedPosition2.transform.position;
 		
-        buttonOP3.gameObject.GetComponent<Image>().sprite = upSprite;
+        buttonOP3.GetComponent<Image>().sprite = upSprite;
         texts3.transform.position = unpressedPosition3.transform.position;
     }
 	
     public void Button2Press()
     {
         answer = 2;
-        buttonOP1.gameObject.GetComponent<Image>().sprite = upSprite;
+        buttonOP1.GetComponent<Image>().sprite = upSprite;
         texts1.transform.position = unpressedPosition1.transform.position;
 		
-        buttonOP2.gameObject.GetComponent<Image>().sprite = downSprite;
+        buttonOP2.GetComponent<Image>().sprite = downSprite;
         texts2.transform.position = pressedPosition2.transform.position;
 		
-        buttonOP3.gameObject.GetComponent<Image>().sprite = upSprite;
+        buttonOP3.GetComponent<Image>().sprite = upSprite;
         texts3.transform.position = unpressedPosition3.transform.position;
     }
 	
     public void Button3Press()
     {
         answer = 3;
-        buttonOP1.gameObject.GetComponent<Image>().sprite = upSprite;
+        buttonOP1.GetComponent<Image>().sprite = upSprite;
         texts1.transform.position = unpressedPosition1.transform.position;
 		
-        buttonOP2.gameObject.GetComponent<Image>().sprite = upSprite;
+        buttonOP2.GetComponent<Image>().sprite = upSprite;
         texts2.transform.position = unpressedPosition2.transform.position;
 		
-        buttonOP3.gameObject.GetComponent<Image>().sprite = downSprite;
+        buttonOP3.GetComponent<Image>().sprite = downSprite;
         texts3.transform.position = pressedPosition3.transform.position;
     }
 
     public void ContinuePressDown()
     {
         GameObject.Find("GameMaster").SendMessage("PlayButtonInPressSound");
-        buttonContinue.gameObject.GetComponent<Image>().sprite = continueDownSprite;
+        buttonContinue.GetComponent<Image>().sprite = continueDownSprite;
         textsContinue.transform.position = pressedPositionContinue.transform.position;
     }
 
@@ -229,7 +229,7 @@ public class VidaPromesa : MonoBehaviour
     public void ContinuePressUp()
     {
         GameObject.Find("GameMaster").SendMessage("PlayButtonOutPressSound");
-        buttonContinue.gameObject.GetComponent<Image>().sprite = continueUPSprite;
+        buttonContinue.GetComponent<Image>().sprite = continueUPSprite;
         textsContinue.transform.position = unpressedPositionContinue.transform.position;
         CheckAnswer();
     }
@@ -237,14 +237,14 @@ public class VidaPromesa : MonoBehaviour
     public void NextPressDown()
     {
         GameObject.Find("GameMaster").SendMessage("PlayButtonInPressSound");
-        buttonNext.gameObject.GetComponent<Image>().sprite = nextDownSprite;
+        buttonNext.GetComponent<Image>().sprite = nextDownSprite;
         textsNext.transform.position = pressedPositionNext.transform.position;
     }
 
     public void NextPressUp()
     {
         GameObject.Find("GameMaster").SendMessage("PlayButtonOutPressSound");
-        buttonNext.gameObject.GetComponent<Image>().sprite = nextUPSprite;
+        buttonNext.GetComponent<Image>().sprite = nextUPSprite;
         textsNext.transform.position = unpressedPositionNext.transform.position;
         // Hearts are checked before score, so running out always leads to Lose. The score is reset
         // on Victory so the next game starts from 0.

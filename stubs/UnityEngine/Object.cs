@@ -26,7 +26,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public bool activeSelf { get; private set; } = true;
         internal IEnumerable<Component> Components => components;
 
