@@ -359,14 +359,13 @@ public class CaminoEsCiertoQue : MonoBehaviour {
 		}
 		else
 		{
-			// Reads the saved score that CheckAnswer wrote; this local hides the field of the same
-			// name.
-			int score = PlayerPrefs.GetInt(user + "CurrentScore");
+			// Reads the saved score that CheckAnswer wrote.
+			int savedScore = PlayerPrefs.GetInt(user + "CurrentScore");
 
 
 			// Reaching 20 resets the saved score to 0 before the victory scene loads. Hearts are
 			// left as they are.
-			if (score >= 20)
+			if (savedScore >= 20)
 			{
 				//reset score
 				PlayerPrefs.SetInt(user + "CurrentScore", 0);

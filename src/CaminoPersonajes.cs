@@ -312,10 +312,10 @@ public class CaminoPersonajes : MonoBehaviour {
 		}
 		else
 		{
-			int score = PlayerPrefs.GetInt(user + "CurrentScore");
+			int savedScore = PlayerPrefs.GetInt(user + "CurrentScore");
 
 
-			if (score >= 20)
+			if (savedScore >= 20)
 			{
 				//reset score
 				PlayerPrefs.SetInt(user + "CurrentScore", 0);
